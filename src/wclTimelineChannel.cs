@@ -4,7 +4,7 @@ using wclCommon;
 using wclCommon.Api.Win;
 using static wclCommon.Api.Win.Rt;
 using wclSync;
-using wclUaApi;
+using static wclTimeline.wclUaApi;
 
 namespace wclTimeline
 {
@@ -31,12 +31,12 @@ namespace wclTimeline
                 (wclOsVersion.OsType > wclOsType.okWin10))
             {
                 if (wclOsVersion.IsWinIot)
-                    return wclTimelineErrors.WCL_E_TIMELINE_NO_SUPPORT;
+                    return wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_FEATURE_NOT_SUPPORTED;
                 else
-                    return wclTimelineErrors.ecOk;
+                    return wclConsts.ecOk;
             }
             else
-                return wclTimelineErrors.WCL_E_TIMELINE_NO_SUPPORT;
+                return wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_FEATURE_NOT_SUPPORTED;
         }
 
         /// <summary>
@@ -67,8 +67,8 @@ namespace wclTimeline
             k = Key + @"\shell";
             Registry.RegDeleteKey(Registry.HKEY_CURRENT_USER, k);
             if (Registry.RegDeleteKey(Registry.HKEY_CURRENT_USER, Key) != 0)
-                return wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_DELETE_KEY;
-            return wclTimelineErrors.ecOk;
+                return wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_UNREGISTER_PROTOCOL_FAILED;
+            return wclConsts.ecOk;
         }
 
         /// <summary>
@@ -88,6 +88,11 @@ namespace wclTimeline
         }
 
         // public functions
+        static wclTimelineChannel()
+        {
+            wclUaApi.Init();
+        }
+
         public wclTimelineChannel()
         {
             FDisposed = false;
@@ -115,7 +120,7 @@ namespace wclTimeline
                 throw new ObjectDisposedException(ToString());
 
             if (!Active)
-                return wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_INACTIVE;
+                return wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_NOT_ACTIVE;
 
             // Clearing the channel first makes Active false before the runtime thread is told to
             // unload.
@@ -132,7 +137,7 @@ namespace wclTimeline
             FWinRtInitEvent = null;
             FWinRtInitResult = 0;
 
-            return wclTimelineErrors.ecOk;
+            return wclConsts.ecOk;
         }
 
         public int Open()
@@ -144,23 +149,23 @@ namespace wclTimeline
                 return wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_ACTIVE;
 
             int Result = CheckVersion();
-            if (Result == wclTimelineErrors.ecOk)
+            if (Result == wclConsts.ecOk)
             {
                 // Open is all or nothing. On any failure every event, the thread and the channel
                 // reference are undone, so a failed Open leaves Active false.
                 FWinRtTermEvent = wclManualResetEvent.Create();
                 if (FWinRtTermEvent == null)
-                    return wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_TERM_EVENT;
+                    return wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_CREATE_TERM_EVENT_FAILED;
 
                 FWinRtInitEvent = wclManualResetEvent.Create();
                 if (FWinRtInitEvent == null)
-                    Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_INIT_EVENT;
+                    Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_CREATE_INIT_EVENT_FAILED;
                 else
                 {
                     FWinRtInitResult = wclConsts.ecOk;
                     FWinRtThread = wclThreads.CreateThread(WinRtThread);
                     if (FWinRtThread == null)
-                        Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_THREAD;
+                        Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_CREATE_WINRT_THREAD_FAILED;
                     else
                     {
                         // This blocks until the thread has finished Rt.Load, so FWinRtInitResult
@@ -172,17 +177,17 @@ namespace wclTimeline
                             Result = Rt.ActivateFactory("Windows.ApplicationModel.UserActivities.UserActivityChannel",
                                 typeof(IUserActivityChannelStatics).GUID, out IInspectable FactoryObject);
                             if (Result != wclConsts.ecOk)
-                                Result = wclTimelineErrors.WCL_E_TIMELINE_NO_SUPPORT;
+                                Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_FEATURE_NOT_SUPPORTED;
                             else if (FactoryObject == null)
-                                Result = wclTimelineErrors.WCL_E_TIMELINE_NO_SUPPORT;
+                                Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_FEATURE_NOT_SUPPORTED;
                             else
                             {
                                 // A failed factory call or a null default channel is reported as
                                 // no support, not as a channel error.
                                 if (wclHelpers.Failed((FactoryObject as IUserActivityChannelStatics).GetDefault(out FChannel)))
-                                    Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_GET_DEFAULT;
+                                    Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_GET_DEFAULT_FAILED;
                                 else if (FChannel == null)
-                                    Result = wclTimelineErrors.WCL_E_TIMELINE_NO_SUPPORT;
+                                    Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_FEATURE_NOT_SUPPORTED;
                             }
 
                             // The runtime loaded but the channel could not be made, so the thread
@@ -231,13 +236,13 @@ namespace wclTimeline
                 return wclCommon.wclErrors.WCL_E_INVALID_ARGUMENT;
 
             if (!Active)
-                return wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_INACTIVE;
+                return wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_NOT_ACTIVE;
 
             int Result = Rt.StringToHString(Id, out IntPtr IdStr);
             if (Result == wclConsts.ecOk)
             {
                 if (wclHelpers.Failed(FChannel.GetOrCreateUserActivityAsync(IdStr, out IUserActivityAsyncOperation Operation)))
-                    Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_ACTIVITY_ASYNC_OPERATION;
+                    Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_CREATE_ACTIVITY_FAILED;
                 else
                 {
                     IAsyncInfo AsyncInfo;
@@ -252,16 +257,16 @@ namespace wclTimeline
                         AsyncInfo = null;
                     }
                     if (AsyncInfo == null)
-                        Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_ACTIVITY_ASYNC_INFO;
+                        Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_GET_ASYNC_INFO_FAILED;
                     else
                     {
                         Result = Rt.WaitAsync(AsyncInfo);
                         if (Result == wclConsts.ecOk)
                         {
                             if (wclHelpers.Failed(Operation.GetResults(out IUserActivity Activity2)))
-                                Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_ACTIVITY_RESULT;
+                                Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_GET_ASYNC_RESULT_FAILED;
                             else if (Activity2 == null)
-                                Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_ACTIVITY_NULL;
+                                Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_ACTIVITY_NOT_CREATED;
                             else
                             {
                                 Activity = new wclUserActivity();
@@ -292,21 +297,21 @@ namespace wclTimeline
                 return wclCommon.wclErrors.WCL_E_INVALID_ARGUMENT;
 
             int Result = CheckVersion();
-            if (Result == wclTimelineErrors.ecOk)
+            if (Result == wclConsts.ecOk)
             {
                 string Key = @"Software\Classes\" + Protocol;
                 IntPtr KeyHandle = IntPtr.Zero;
                 if ((long)Registry.RegCreateKeyEx(Registry.HKEY_CURRENT_USER, Key, 0, null, 0,
                     Registry.KEY_ALL_ACCESS, IntPtr.Zero, ref KeyHandle, IntPtr.Zero) != 0L)
-                    return wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_CREATE_KEY;
+                    return wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_CREATE_PROTOCOL_KEY_FAILED;
 
                 // REG_SZ data must include the terminating null, and the length is in bytes. For
                 // example "App" becomes 8 bytes in UTF-16: 3 characters plus the null, times 2.
                 byte[] Value = System.Text.Encoding.Unicode.GetBytes(DisplayName + "\0");
                 if ((long)Registry.RegSetValueEx(KeyHandle, null, 0, Registry.REG_SZ, Value, (uint)Value.Length) != 0L)
-                    Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_SET_KEY_DEFAULT;
+                    Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_SET_PROTOCOL_NAME_FAILED;
                 else if ((long)Registry.RegSetValueEx(KeyHandle, "URL Protocol", 0, Registry.REG_SZ, null, 0) != 0L)
-                    Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_SET_KEY_URL_PROTOCOL;
+                    Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_SET_PROTOCOL_PROPERTY_FAILED;
                 else
                 {
                     // The root handle is closed before the command key reuses KeyHandle, so only
@@ -318,14 +323,14 @@ namespace wclTimeline
 
                     if ((long)Registry.RegCreateKeyEx(Registry.HKEY_CURRENT_USER, k, 0, null, 0,
                         Registry.KEY_ALL_ACCESS, IntPtr.Zero, ref KeyHandle, IntPtr.Zero) != 0L)
-                        Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_CREATE_PROTOCOL_KEY;
+                        Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_CREATE_COMMAND_KEY_FAILED;
                     else
                     {
                         // With a capacity of 255, a longer executable path is truncated rather
                         // than reported as an error.
                         System.Text.StringBuilder FilePath = new System.Text.StringBuilder(255);
                         if (Module.GetModuleFileName(IntPtr.Zero, FilePath, (uint)FilePath.Capacity) == 0)
-                            Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_GET_FILENAME;
+                            Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_GET_APP_NAME_FAILED;
                         else
                         {
                             // Example of the command text: "C:\app.exe" "%1". The quotes keep
@@ -335,10 +340,10 @@ namespace wclTimeline
 
                             if ((long)Registry.RegSetValueEx(KeyHandle, null, 0, Registry.REG_SZ, Value,
                                 (uint)Value.Length) != 0L)
-                                Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_SET_PROTOCOL_KEY;
+                                Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_SET_RUN_CMD_FAILED;
                             else
                             {
-                                Result = wclTimelineErrors.ecOk;
+                                Result = wclConsts.ecOk;
                             }
                         }
                     }
@@ -349,7 +354,7 @@ namespace wclTimeline
                 if (KeyHandle != IntPtr.Zero)
                     Registry.RegCloseKey(KeyHandle);
 
-                if (Result != wclTimelineErrors.ecOk)
+                if (Result != wclConsts.ecOk)
                     DeleteKey(Key);
             }
 
@@ -366,7 +371,7 @@ namespace wclTimeline
                 return wclCommon.wclErrors.WCL_E_INVALID_ARGUMENT;
 
             int Result = CheckVersion();
-            if (Result == wclTimelineErrors.ecOk)
+            if (Result == wclConsts.ecOk)
             {
                 Result = DeleteKey(@"Software\Classes\" + Protocol);
             }

@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 using wclCommon.Api.Win;
-using wclCommon.Api.Win.Rt;
+using static wclCommon.Api.Win.Rt;
 
 namespace wclTimeline {
   internal static class wclUaApi {

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using wclCommon;
 using wclCommon.Api.Win;
 using static wclCommon.Api.Win.Rt;
-using wclUaApi;
+using static wclTimeline.wclUaApi;
 
 namespace wclTimeline
 {
@@ -68,17 +68,17 @@ namespace wclTimeline
             // An instance wraps a single activity. Init cannot be called twice, and all properties
             // depend on FActivity being set only on success.
             if (FActivity != null)
-                return wclTimelineErrors.WCL_E_TIMELINE_ACTIVITY_CREATED;
+                return wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_INITIALIZED;
 
             if (wclHelpers.Failed(Activity.get_ActivityId(out IntPtr IdStr)))
-                return wclTimelineErrors.WCL_E_TIMELINE_ACTIVITY_ACTIVITY_ID;
+                return wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_GET_ID_FAILED;
 
             FId = Rt.HStringToString(IdStr);
             Rt.DeleteHString(IdStr);
 
             int Result;
             if (wclHelpers.Failed(Activity.get_State(out UserActivityState State)))
-                Result = wclTimelineErrors.WCL_E_TIMELINE_ACTIVITY_STATE;
+                Result = wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_GET_STATE_FAILED;
             else
             {
                 // Any state other than New, whatever the runtime reports, is treated as published.
@@ -88,7 +88,7 @@ namespace wclTimeline
                     FState = wclUserActivityState.asPublished;
 
                 if (wclHelpers.Failed(Activity.get_VisualElements(out FVisualElements)))
-                    Result = wclTimelineErrors.WCL_E_TIMELINE_ACTIVITY_VISUAL_ELEMENTS;
+                    Result = wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_GET_VISUAL_ELEMENTS_FAILED;
                 else
                 {
                     try
@@ -104,7 +104,7 @@ namespace wclTimeline
                     if (FVisualElements2 == null)
                     {
                         FVisualElements = null;
-                        Result = wclTimelineErrors.WCL_E_TIMELINE_ACTIVITY_NO_SUPPORT;
+                        Result = wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_GET_VISUAL_ELEMENTS2_FAILED;
                     }
                     else
                         Result = wclConsts.ecOk;
@@ -117,7 +117,7 @@ namespace wclTimeline
                     if (FState == wclUserActivityState.asPublished)
                     {
                         if (wclHelpers.Failed(FVisualElements.get_Description(out IdStr)))
-                            Result = wclTimelineErrors.WCL_E_TIMELINE_ACTIVITY_VISUAL_DESCRIPTION;
+                            Result = wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_GET_DESCRIPTION_FAILED;
                         else
                         {
                             FDescription = Rt.HStringToString(IdStr);
@@ -125,7 +125,7 @@ namespace wclTimeline
                         }
 
                         if (wclHelpers.Failed(FVisualElements.get_DisplayText(out IdStr)))
-                            Result = wclTimelineErrors.WCL_E_TIMELINE_ACTIVITY_VISUAL_DISPLAY_TEXT;
+                            Result = wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_GET_DISPLAY_TEXT_FAILED;
                         else
                         {
                             FDisplayText = Rt.HStringToString(IdStr);
@@ -137,7 +137,7 @@ namespace wclTimeline
                         if (Result == wclConsts.ecOk)
                         {
                             if (wclHelpers.Failed(FVisualElements2.get_AttributionDisplayText(out IdStr)))
-                                Result = wclTimelineErrors.WCL_E_TIMELINE_ACTIVITY_ATTRIBUTION_DISPLAY_TEXT;
+                                Result = wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_GET_TITLE_CAPTION_FAILED;
                             else
                             {
                                 FTitle = Rt.HStringToString(IdStr);
@@ -149,7 +149,7 @@ namespace wclTimeline
                         {
                             string s = "";
                             if (wclHelpers.Failed(Activity.get_ActivationUri(out object ActivationUri)))
-                                Result = wclTimelineErrors.WCL_E_TIMELINE_ACTIVITY_ACTIVATION_URI;
+                                Result = wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_GET_URI_CLASS_FAILED;
                             else if (ActivationUri != null)
                             {
                                 // The URI may come back as a raw runtime object or already
@@ -157,7 +157,7 @@ namespace wclTimeline
                                 if (ActivationUri.GetType().IsCOMObject)
                                 {
                                     if (wclHelpers.Failed((ActivationUri as IUriRuntimeClass).get_RawUri(ref IdStr)))
-                                        Result = wclTimelineErrors.WCL_E_TIMELINE_ACTIVITY_RAW_URI;
+                                        Result = wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_GET_URI_FAILED;
                                     else
                                     {
                                         s = Rt.HStringToString(IdStr);
@@ -252,13 +252,13 @@ namespace wclTimeline
                 throw new ObjectDisposedException(ToString());
 
             if (FActivity == null)
-                return wclTimelineErrors.WCL_E_TIMELINE_ACTIVITY_NOT_INITIALIZED;
+                return wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_NOT_INITIALIZED;
 
             if (Active)
-                return wclTimelineErrors.WCL_E_TIMELINE_ACTIVITY_SESSION_ACTIVE;
+                return wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_SESSION_ACTIVE;
 
             if (_wclUserActivity != null)
-                return wclTimelineErrors.WCL_E_TIMELINE_ACTIVITY_SESSION_OTHER_WCL;
+                return wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_SESSION_RUNNING;
 
             int Result = Rt.StringToHString(FDescription, out IntPtr DescriptionStr);
             if (Result == wclConsts.ecOk)
@@ -266,7 +266,7 @@ namespace wclTimeline
                 int r = FVisualElements.put_Description(DescriptionStr);
                 Rt.DeleteHString(DescriptionStr);
                 if (wclHelpers.Failed(r))
-                    Result = wclTimelineErrors.WCL_E_TIMELINE_ACTIVITY_SESSION_DESCRIPTION;
+                    Result = wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_SET_DESCRIPTION_FAILED;
             }
 
             if (Result == wclConsts.ecOk)
@@ -308,11 +308,11 @@ namespace wclTimeline
                     {
                         IntPtr ActivationUri = IntPtr.Zero;
                         if (wclHelpers.Failed(Factory.CreateUri(ActivationUriStr, ref ActivationUri)))
-                            Result = wclTimelineErrors.WCL_E_TIMELINE_ACTIVITY_SESSION_URI;
+                            Result = wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_CREATE_URI_CLASS_FAILED;
                         else
                         {
                             if (wclHelpers.Failed(FActivity.put_ActivationUri(ActivationUri)))
-                                Result = wclTimelineErrors.WCL_E_TIMELINE_ACTIVITY_SESSION_ACTIVATION_URI;
+                                Result = wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_SET_ACTIVATION_URI_FAILED;
 
                             // CreateUri hands back an owned reference. It is released after
                             // put_ActivationUri, which keeps its own reference if it needs one.
@@ -326,7 +326,7 @@ namespace wclTimeline
             if (Result == wclConsts.ecOk)
             {
                 if (wclHelpers.Failed(FActivity.SaveAsync(out IAsyncAction Operation)))
-                    Result = wclTimelineErrors.WCL_E_TIMELINE_ACTIVITY_SESSION_SAVE_ASYNC;
+                    Result = wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_SAVE_FAILED;
                 else
                 {
                     IAsyncInfo AsyncInfo;
@@ -340,7 +340,7 @@ namespace wclTimeline
                     }
 
                     if (AsyncInfo == null)
-                        Result = wclTimelineErrors.WCL_E_TIMELINE_ACTIVITY_SESSION_ASYNC_INFO;
+                        Result = wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_GET_SAVE_STATUS_FAILED;
                     else
                     {
                         Result = Rt.WaitAsync(AsyncInfo);
@@ -354,7 +354,7 @@ namespace wclTimeline
                 // The process-wide slot is claimed only after the session exists, so a failed
                 // BeginSession never blocks other instances.
                 if (wclHelpers.Failed(FActivity.CreateSession(out FSession)))
-                    Result = wclTimelineErrors.WCL_E_TIMELINE_ACTIVITY_SESSION_CREATE;
+                    Result = wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_CREATE_SESSION_FAILED;
                 else
                     _wclUserActivity = this;
             }
@@ -372,7 +372,7 @@ namespace wclTimeline
                 throw new ObjectDisposedException(ToString());
 
             if (!Active)
-                return wclTimelineErrors.WCL_E_TIMELINE_ACTIVITY_SESSION_INACTIVE;
+                return wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_SESSION_NOT_STARTED;
 
             IClosable Closable;
             try
