@@ -84,7 +84,11 @@ namespace wclCommon.Api.Win
 
         private static int FLoadCount = 0;
         private static readonly Dictionary<string, Func<IInspectable>> FClasses =
-            new Dictionary<string, Func<IInspectable>>();
+            new Dictionary<string, Func<IInspectable>>()
+            {
+                { "Windows.ApplicationModel.UserActivities.UserActivityChannel", () => new wclRtUserActivityChannelStatics() },
+                { "Windows.Foundation.Uri", () => new wclRtUriFactory() }
+            };
 
         /// <summary>
         /// Loads the runtime for the process. Each Load needs its own Unload.
