@@ -16,8 +16,7 @@ namespace wclCommon
     /// </summary>
     public static class wclErrors
     {
-        public const int WCL_E_BASE = 0x00010000;
-        public const int WCL_E_INVALID_ARGUMENT = WCL_E_BASE + 0x0001;
+        public const int WCL_E_INVALID_ARGUMENT = 0x00010001;
     } //wclErrors
 
     public static class wclHelpers

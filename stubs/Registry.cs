@@ -15,11 +15,11 @@ namespace wclCommon.Api.Win
         public const uint KEY_ALL_ACCESS = 0xF003F;
         public const uint REG_SZ = 1;
 
-        public const int ERROR_SUCCESS = 0;
-        public const int ERROR_FILE_NOT_FOUND = 2;
-        public const int ERROR_ACCESS_DENIED = 5;
-        public const int ERROR_INVALID_HANDLE = 6;
-        public const int ERROR_INVALID_PARAMETER = 87;
+        private const int ERROR_SUCCESS = 0;
+        private const int ERROR_FILE_NOT_FOUND = 2;
+        private const int ERROR_ACCESS_DENIED = 5;
+        private const int ERROR_INVALID_HANDLE = 6;
+        private const int ERROR_INVALID_PARAMETER = 87;
 
         private static readonly Dictionary<IntPtr, RegistryKey> FKeys = new Dictionary<IntPtr, RegistryKey>();
         private static int FNextHandle = 0x1000;

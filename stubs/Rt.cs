@@ -10,12 +10,12 @@ namespace wclCommon.Api.Win
 {
     public static class Rt
     {
-        public const int E_NOTIMPL = unchecked((int)0x80004001);
-        public const int E_NOINTERFACE = unchecked((int)0x80004002);
-        public const int E_FAIL = unchecked((int)0x80004005);
-        public const int E_INVALIDARG = unchecked((int)0x80070057);
-        public const int CO_E_NOTINITIALIZED = unchecked((int)0x800401F0);
-        public const int REGDB_E_CLASSNOTREG = unchecked((int)0x80040154);
+        internal const int E_NOTIMPL = unchecked((int)0x80004001);
+        internal const int E_NOINTERFACE = unchecked((int)0x80004002);
+        internal const int E_FAIL = unchecked((int)0x80004005);
+        internal const int E_INVALIDARG = unchecked((int)0x80070057);
+        internal const int CO_E_NOTINITIALIZED = unchecked((int)0x800401F0);
+        internal const int REGDB_E_CLASSNOTREG = unchecked((int)0x80040154);
 
         public enum AsyncStatus : uint
         {
