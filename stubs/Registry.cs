@@ -121,17 +121,15 @@ namespace wclCommon.Api.Win
             if (Parent == null)
                 return ERROR_INVALID_HANDLE;
 
-            using (RegistryKey SubKeyObject = Parent.OpenSubKey(SubKey))
-            {
-                if (SubKeyObject == null)
-                    return ERROR_FILE_NOT_FOUND;
-                if (SubKeyObject.SubKeyCount > 0)
-                    return ERROR_ACCESS_DENIED;
-            }
-
+            // DeleteSubKey refuses a missing key with ArgumentException and a key that still has
+            // subkeys with InvalidOperationException.
             try
             {
                 Parent.DeleteSubKey(SubKey);
+            }
+            catch (ArgumentException)
+            {
+                return ERROR_FILE_NOT_FOUND;
             }
             catch
             {
