@@ -222,9 +222,8 @@ namespace wclTimeline
 
         /// <summary>
         /// Returns a new activity or an existing one with the same Id, and always waits for the
-        /// operation to finish. Activity is null on every failure. On an Init failure the wrapper
-        /// is disposed and Activity still holds that disposed object. A null Id fails the empty
-        /// check and reaches StringToHString.
+        /// operation to finish. Activity is null on every failure; on an Init failure the wrapper
+        /// is disposed first. A null Id fails the empty check and reaches StringToHString.
         /// </summary>
         public int CreateActivity(string Id, out wclUserActivity Activity)
         {
@@ -272,7 +271,10 @@ namespace wclTimeline
                                 Activity = new wclUserActivity();
                                 Result = Activity.Init(Activity2);
                                 if (Result != wclConsts.ecOk)
+                                {
                                     Activity.Dispose();
+                                    Activity = null;
+                                }
                             }
                         }
                         // The async info is closed whether or not the wait and GetResults

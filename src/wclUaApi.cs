@@ -779,7 +779,7 @@ namespace wclTimeline {
       [return: MarshalAs(UnmanagedType.I4)]
       int GetMany(
           [In] [MarshalAs(UnmanagedType.U4)] uint capacity,
-          [In] [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.Interface, SizeParamIndex = 0)] ref IUserActivity[] items,
+          [In] [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.Interface, SizeParamIndex = 0)] IUserActivity[] items,
           [MarshalAs(UnmanagedType.U4)] out uint actual);
     }
 
@@ -902,7 +902,7 @@ namespace wclTimeline {
       [return: MarshalAs(UnmanagedType.I4)]
       int Invoke(
           [In] [MarshalAs(UnmanagedType.Interface)] IUserActivityRequestManager sender,
-          [In] [Out] [MarshalAs(UnmanagedType.Interface)] ref IUserActivityRequestedEventArgs e);
+          [In] [MarshalAs(UnmanagedType.Interface)] IUserActivityRequestedEventArgs e);
 
     }
 
@@ -1065,14 +1065,12 @@ namespace wclTimeline {
           [MarshalAs(UnmanagedType.Interface)] out IUserActivitySessionHistoryItemAsyncOperationCompletedHandler handler);
 
       /// <summary>
-      /// The results are typed here as the mutable vector interface, while the IID on the operation
-      /// is declared for a vector view. The returned pointer is used through whatever vtable this
-      /// declaration gives it.
+      /// The results are the read-only vector view that the operation's IID is declared for.
       /// </summary>
       [MethodImpl(MethodImplOptions.PreserveSig)]
       [return: MarshalAs(UnmanagedType.I4)]
       int GetResults(
-          [MarshalAs(UnmanagedType.Interface)] out IUserActivitySessionHistoryItemVector results);
+          [MarshalAs(UnmanagedType.Interface)] out IUserActivitySessionHistoryItemVectorView results);
     }
 
     //IUserActivitySessionHistoryItemAsyncOperationCompletedHandler object is notified when an async operation is completed.
@@ -1191,7 +1189,7 @@ namespace wclTimeline {
       int GetMany(
           [In] [MarshalAs(UnmanagedType.U4)] uint startIndex,
           [In] [MarshalAs(UnmanagedType.U4)] uint capacity,
-          [In] [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.Interface, SizeParamIndex = 1)] ref IUserActivitySessionHistoryItem[] items,
+          [In] [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.Interface, SizeParamIndex = 1)] IUserActivitySessionHistoryItem[] items,
           [MarshalAs(UnmanagedType.U4)] out uint actual);
 
       /// <summary>
@@ -1260,7 +1258,7 @@ namespace wclTimeline {
       int GetMany(
           [In] [MarshalAs(UnmanagedType.U4)] uint startIndex,
           [In] [MarshalAs(UnmanagedType.U4)] uint capacity,
-          [In] [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.Interface, SizeParamIndex = 1)] ref IUserActivitySessionHistoryItem[] items,
+          [In] [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.Interface, SizeParamIndex = 1)] IUserActivitySessionHistoryItem[] items,
           [MarshalAs(UnmanagedType.U4)] out uint actual);
     }
 
@@ -1401,7 +1399,7 @@ namespace wclTimeline {
       int GetMany(
           [In] [MarshalAs(UnmanagedType.U4)] uint startIndex,
           [In] [MarshalAs(UnmanagedType.U4)] uint capacity,
-          [In] [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.Interface, SizeParamIndex = 1)] ref IUserActivity[] items,
+          [In] [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.Interface, SizeParamIndex = 1)] IUserActivity[] items,
           [MarshalAs(UnmanagedType.U4)] out uint actual);
 
       /// <summary>
@@ -1461,7 +1459,7 @@ namespace wclTimeline {
       int GetMany(
           [In] [MarshalAs(UnmanagedType.U4)] uint startIndex,
           [In] [MarshalAs(UnmanagedType.U4)] uint capacity,
-          [In] [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.Interface, SizeParamIndex = 1)] ref IUserActivity[] items,
+          [In] [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.Interface, SizeParamIndex = 1)] IUserActivity[] items,
           [MarshalAs(UnmanagedType.U4)] out uint actual);
     }
 
