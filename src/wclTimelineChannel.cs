@@ -174,7 +174,7 @@ namespace wclTimeline
                         Result = FWinRtInitResult;
                         if (Result == wclConsts.ecOk)
                         {
-                            Result = Rt.ActivateFactory("Windows.ApplicationModel.UserActivities.UserActivityChannel",
+                            Result = Rt.ActivateFactory(UserActivityChannelName,
                                 typeof(IUserActivityChannelStatics).GUID, out IInspectable FactoryObject);
                             if (Result != wclConsts.ecOk)
                                 Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_FEATURE_NOT_SUPPORTED;

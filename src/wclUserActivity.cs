@@ -277,7 +277,7 @@ namespace wclTimeline
                     int r = FVisualElements.put_DisplayText(DisplayTextStr);
                     Rt.DeleteHString(DisplayTextStr);
                     if (wclHelpers.Failed(r))
-                        Result = 462860;
+                        Result = wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_SET_DISPLAY_TEXT_FAILED;
                 }
             }
 
@@ -289,7 +289,7 @@ namespace wclTimeline
                     int r = FVisualElements2.put_AttributionDisplayText(TitleStr);
                     Rt.DeleteHString(TitleStr);
                     if (wclHelpers.Failed(r))
-                        Result = 462869;
+                        Result = wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_SET_TITLE_CAPTION_FAILED;
                 }
             }
 
