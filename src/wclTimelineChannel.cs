@@ -262,14 +262,14 @@ namespace wclTimeline
                         Result = Rt.WaitAsync(AsyncInfo);
                         if (Result == wclConsts.ecOk)
                         {
-                            if (wclHelpers.Failed(Operation.GetResults(out IUserActivity Activity2)))
+                            if (wclHelpers.Failed(Operation.GetResults(out IUserActivity RtActivity)))
                                 Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_GET_ASYNC_RESULT_FAILED;
-                            else if (Activity2 == null)
+                            else if (RtActivity == null)
                                 Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_ACTIVITY_NOT_CREATED;
                             else
                             {
                                 Activity = new wclUserActivity();
-                                Result = Activity.Init(Activity2);
+                                Result = Activity.Init(RtActivity);
                                 if (Result != wclConsts.ecOk)
                                 {
                                     Activity.Dispose();

@@ -18,7 +18,7 @@ namespace wclTimeline
         /// This holds the instance whose session is currently active. BeginSession refuses to start
         /// while it is set, and EndSession clears it.
         /// </summary>
-        private static wclUserActivity _wclUserActivity = null;
+        private static wclUserActivity FSessionActivity = null;
 
         // variables
         private bool FDisposed;
@@ -70,11 +70,11 @@ namespace wclTimeline
             if (FActivity != null)
                 return wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_INITIALIZED;
 
-            if (wclHelpers.Failed(Activity.get_ActivityId(out IntPtr IdStr)))
+            if (wclHelpers.Failed(Activity.get_ActivityId(out IntPtr ValueStr)))
                 return wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_GET_ID_FAILED;
 
-            FId = Rt.HStringToString(IdStr);
-            Rt.DeleteHString(IdStr);
+            FId = Rt.HStringToString(ValueStr);
+            Rt.DeleteHString(ValueStr);
 
             int Result;
             if (wclHelpers.Failed(Activity.get_State(out UserActivityState State)))
@@ -116,32 +116,32 @@ namespace wclTimeline
                     // activity keeps the empty defaults.
                     if (FState == wclUserActivityState.asPublished)
                     {
-                        if (wclHelpers.Failed(FVisualElements.get_Description(out IdStr)))
+                        if (wclHelpers.Failed(FVisualElements.get_Description(out ValueStr)))
                             Result = wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_GET_DESCRIPTION_FAILED;
                         else
                         {
-                            FDescription = Rt.HStringToString(IdStr);
-                            Rt.DeleteHString(IdStr);
+                            FDescription = Rt.HStringToString(ValueStr);
+                            Rt.DeleteHString(ValueStr);
                         }
 
-                        if (wclHelpers.Failed(FVisualElements.get_DisplayText(out IdStr)))
+                        if (wclHelpers.Failed(FVisualElements.get_DisplayText(out ValueStr)))
                             Result = wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_GET_DISPLAY_TEXT_FAILED;
                         else
                         {
-                            FDisplayText = Rt.HStringToString(IdStr);
-                            Rt.DeleteHString(IdStr);
+                            FDisplayText = Rt.HStringToString(ValueStr);
+                            Rt.DeleteHString(ValueStr);
                         }
 
                         // A failure in either the description or the display text read is still
                         // followed by the other read. Later reads run only if both succeeded.
                         if (Result == wclConsts.ecOk)
                         {
-                            if (wclHelpers.Failed(FVisualElements2.get_AttributionDisplayText(out IdStr)))
+                            if (wclHelpers.Failed(FVisualElements2.get_AttributionDisplayText(out ValueStr)))
                                 Result = wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_GET_TITLE_CAPTION_FAILED;
                             else
                             {
-                                FTitle = Rt.HStringToString(IdStr);
-                                Rt.DeleteHString(IdStr);
+                                FTitle = Rt.HStringToString(ValueStr);
+                                Rt.DeleteHString(ValueStr);
                             }
                         }
 
@@ -156,12 +156,12 @@ namespace wclTimeline
                                 // projected as System.Uri, and each form needs its own path.
                                 if (ActivationUri.GetType().IsCOMObject)
                                 {
-                                    if (wclHelpers.Failed((ActivationUri as IUriRuntimeClass).get_RawUri(ref IdStr)))
+                                    if (wclHelpers.Failed((ActivationUri as IUriRuntimeClass).get_RawUri(ref ValueStr)))
                                         Result = wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_GET_URI_FAILED;
                                     else
                                     {
-                                        s = Rt.HStringToString(IdStr);
-                                        Rt.DeleteHString(IdStr);
+                                        s = Rt.HStringToString(ValueStr);
+                                        Rt.DeleteHString(ValueStr);
                                     }
                                 }
                                 else
@@ -257,7 +257,7 @@ namespace wclTimeline
             if (Active)
                 return wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_SESSION_ACTIVE;
 
-            if (_wclUserActivity != null)
+            if (FSessionActivity != null)
                 return wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_SESSION_RUNNING;
 
             int Result = Rt.StringToHString(FDescription, out IntPtr DescriptionStr);
@@ -356,7 +356,7 @@ namespace wclTimeline
                 if (wclHelpers.Failed(FActivity.CreateSession(out FSession)))
                     Result = wclTimelineErrors.WCL_E_TIMELINE_USER_ACTIVITY_CREATE_SESSION_FAILED;
                 else
-                    _wclUserActivity = this;
+                    FSessionActivity = this;
             }
 
             return Result;
@@ -387,7 +387,7 @@ namespace wclTimeline
                 Closable.Close();
 
             FSession = null;
-            _wclUserActivity = null;
+            FSessionActivity = null;
 
             return wclConsts.ecOk;
         }
