@@ -303,16 +303,16 @@ namespace wclTimeline
             {
                 string Key = @"Software\Classes\" + Protocol;
                 IntPtr KeyHandle = IntPtr.Zero;
-                if ((long)Registry.RegCreateKeyEx(Registry.HKEY_CURRENT_USER, Key, 0, null, 0,
-                    Registry.KEY_ALL_ACCESS, IntPtr.Zero, ref KeyHandle, IntPtr.Zero) != 0L)
+                if (Registry.RegCreateKeyEx(Registry.HKEY_CURRENT_USER, Key, 0, null, 0,
+                    Registry.KEY_ALL_ACCESS, IntPtr.Zero, ref KeyHandle, IntPtr.Zero) != 0)
                     return wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_CREATE_PROTOCOL_KEY_FAILED;
 
                 // REG_SZ data must include the terminating null, and the length is in bytes. For
                 // example "App" becomes 8 bytes in UTF-16: 3 characters plus the null, times 2.
                 byte[] Value = System.Text.Encoding.Unicode.GetBytes(DisplayName + "\0");
-                if ((long)Registry.RegSetValueEx(KeyHandle, null, 0, Registry.REG_SZ, Value, (uint)Value.Length) != 0L)
+                if (Registry.RegSetValueEx(KeyHandle, null, 0, Registry.REG_SZ, Value, (uint)Value.Length) != 0)
                     Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_SET_PROTOCOL_NAME_FAILED;
-                else if ((long)Registry.RegSetValueEx(KeyHandle, "URL Protocol", 0, Registry.REG_SZ, null, 0) != 0L)
+                else if (Registry.RegSetValueEx(KeyHandle, "URL Protocol", 0, Registry.REG_SZ, null, 0) != 0)
                     Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_SET_PROTOCOL_PROPERTY_FAILED;
                 else
                 {
@@ -323,8 +323,8 @@ namespace wclTimeline
 
                     string k = Key + @"\shell\open\command";
 
-                    if ((long)Registry.RegCreateKeyEx(Registry.HKEY_CURRENT_USER, k, 0, null, 0,
-                        Registry.KEY_ALL_ACCESS, IntPtr.Zero, ref KeyHandle, IntPtr.Zero) != 0L)
+                    if (Registry.RegCreateKeyEx(Registry.HKEY_CURRENT_USER, k, 0, null, 0,
+                        Registry.KEY_ALL_ACCESS, IntPtr.Zero, ref KeyHandle, IntPtr.Zero) != 0)
                         Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_CREATE_COMMAND_KEY_FAILED;
                     else
                     {
@@ -340,8 +340,8 @@ namespace wclTimeline
                             string s = "\"" + FilePath + "\" \"%1\"";
                             Value = System.Text.Encoding.Unicode.GetBytes(s + "\0");
 
-                            if ((long)Registry.RegSetValueEx(KeyHandle, null, 0, Registry.REG_SZ, Value,
-                                (uint)Value.Length) != 0L)
+                            if (Registry.RegSetValueEx(KeyHandle, null, 0, Registry.REG_SZ, Value,
+                                (uint)Value.Length) != 0)
                                 Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_SET_RUN_CMD_FAILED;
                             else
                             {

@@ -44,14 +44,9 @@ namespace wclTimeline
 
             EndSession();
 
-            if (FVisualElements2 != null)
-                FVisualElements2 = null;
-
-            if (FVisualElements != null)
-                FVisualElements = null;
-
-            if (FActivity != null)
-                FActivity = null;
+            FVisualElements2 = null;
+            FVisualElements = null;
+            FActivity = null;
 
             FDisposed = true;
         }
