@@ -60,12 +60,9 @@ namespace wclTimeline
         /// </summary>
         private static int DeleteKey(string Key)
         {
-            string k = Key + @"\shell\open\command";
-            Registry.RegDeleteKey(Registry.HKEY_CURRENT_USER, k);
-            k = Key + @"\shell\open";
-            Registry.RegDeleteKey(Registry.HKEY_CURRENT_USER, k);
-            k = Key + @"\shell";
-            Registry.RegDeleteKey(Registry.HKEY_CURRENT_USER, k);
+            Registry.RegDeleteKey(Registry.HKEY_CURRENT_USER, Key + @"\shell\open\command");
+            Registry.RegDeleteKey(Registry.HKEY_CURRENT_USER, Key + @"\shell\open");
+            Registry.RegDeleteKey(Registry.HKEY_CURRENT_USER, Key + @"\shell");
             if (Registry.RegDeleteKey(Registry.HKEY_CURRENT_USER, Key) != 0)
                 return wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_UNREGISTER_PROTOCOL_FAILED;
             return wclConsts.ecOk;
@@ -321,9 +318,7 @@ namespace wclTimeline
                     Registry.RegCloseKey(KeyHandle);
                     KeyHandle = IntPtr.Zero;
 
-                    string k = Key + @"\shell\open\command";
-
-                    if (Registry.RegCreateKeyEx(Registry.HKEY_CURRENT_USER, k, 0, null, 0,
+                    if (Registry.RegCreateKeyEx(Registry.HKEY_CURRENT_USER, Key + @"\shell\open\command", 0, null, 0,
                         Registry.KEY_ALL_ACCESS, IntPtr.Zero, ref KeyHandle, IntPtr.Zero) != 0)
                         Result = wclTimelineErrors.WCL_E_TIMELINE_CHANNEL_CREATE_COMMAND_KEY_FAILED;
                     else
