@@ -95,7 +95,7 @@ namespace wclTimeline
             FDisposed = false;
             FChannel = null;
             FWinRtInitEvent = null;
-            FWinRtInitResult = 0;
+            FWinRtInitResult = wclConsts.ecOk;
             FWinRtTermEvent = null;
             FWinRtThread = null;
         }
@@ -132,7 +132,7 @@ namespace wclTimeline
             FWinRtTermEvent = null;
             FWinRtInitEvent.Dispose();
             FWinRtInitEvent = null;
-            FWinRtInitResult = 0;
+            FWinRtInitResult = wclConsts.ecOk;
 
             return wclConsts.ecOk;
         }
